@@ -1,0 +1,41 @@
+/*
+ * Sends GET or form-encoded POST requests through a caller's HttpClient and returns the body text
+ * or the Location header.
+ */
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace Auto_Golike;
+
+internal static class httpClientMethods
+{
+	public static async Task<string> Get(HttpClient client, string url)
+	{
+		HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, url);
+		using HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false);
+		// Any status outside 200–299 throws HttpRequestException before the body is read.
+		response.EnsureSuccessStatusCode();
+		return await response.Content.ReadAsStringAsync();
+	}
+
+	public static async Task<string> GetReturnLocation(HttpClient client, string url)
+	{
+		HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, url);
+		using HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false);
+		response.EnsureSuccessStatusCode();
+		// Only a success response reaches here, so the address comes from that response's Location
+		// header.
+		return response.Headers.Location.ToString();
+	}
+
+	public static async Task<string> Post(HttpClient client, string url, Dictionary<string, string> values)
+	{
+		HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Post, url);
+		// Encodes the dictionary as application/x-www-form-urlencoded key=value pairs.
+		request.Content = new FormUrlEncodedContent(values);
+		using HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false);
+		response.EnsureSuccessStatusCode();
+		return await response.Content.ReadAsStringAsync();
+	}
+}
