@@ -15,6 +15,14 @@ public class Clock
 
 	public event EventHandler NewDay;
 
+	public Clock(int interval)
+	{
+		_yesturday = DateTime.Now;
+		_timer = new Timer(interval);
+		_timer.Elapsed += Timer_Elapsed;
+		_timer.Start();
+	}
+
 	private void Timer_Elapsed(object sender, ElapsedEventArgs e)
 	{
 		if (_yesturday < DateTime.Now)

@@ -19,6 +19,15 @@ public class TimerAction
 
 	public event EventHandler Handler;
 
+	public TimerAction(DateTime dateStartAction, int hoursWait)
+	{
+		this.dateStartAction = dateStartAction;
+		HoursWait = hoursWait;
+		_timer = new Timer(1000);
+		_timer.Elapsed += Timer_Elapsed;
+		_timer.Start();
+	}
+
 	private void Timer_Elapsed(object sender, ElapsedEventArgs e)
 	{
 		if (DateTime.Now.CompareTo(dateStartAction) >= 0)
