@@ -1,6 +1,6 @@
 /*
- * Raises NewDay on a timer tick whenever the stored time is earlier than now, then stores the
- * current time.
+ * Raises NewDay on the first timer tick of each calendar day after the stored time's, then stores
+ * the current time.
  */
 using System;
 using System.Timers;
@@ -25,7 +25,7 @@ public class Clock
 
 	private void Timer_Elapsed(object sender, ElapsedEventArgs e)
 	{
-		if (_yesturday < DateTime.Now)
+		if (_yesturday.Date < DateTime.Now.Date)
 		{
 			this.NewDay?.Invoke(this, EventArgs.Empty);
 			_yesturday = DateTime.Now;

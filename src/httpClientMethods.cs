@@ -23,10 +23,10 @@ internal static class httpClientMethods
 	{
 		HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, url);
 		using HttpResponseMessage response = await client.SendAsync(request).ConfigureAwait(false);
-		response.EnsureSuccessStatusCode();
-		// Only a success response reaches here, so the address comes from that response's Location
-		// header.
-		return response.Headers.Location.ToString();
+		// A redirect (3xx) is the answer sought here, so only an error status throws.
+		if ((int)response.StatusCode >= 400) response.EnsureSuccessStatusCode();
+		// The address is the redirect's Location header, or where the client went if it followed it.
+		return (response.Headers.Location ?? response.RequestMessage.RequestUri).ToString();
 	}
 
 	public static async Task<string> Post(HttpClient client, string url, Dictionary<string, string> values)

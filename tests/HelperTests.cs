@@ -9,6 +9,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
@@ -18,7 +19,7 @@ using Xunit;
 
 namespace Tests;
 
-// Answers every request with the Location /next; GET /404 with 404, other GETs with Text, POSTs with their body.
+// Answers GET /302 with a redirect to /next, GET /404 with 404, other GETs with Text, POSTs with their body.
 public class LocalServer
 {
 	public static readonly string Text = string.Concat(Enumerable.Repeat("0123456789", 30000));
@@ -43,7 +44,7 @@ public class LocalServer
 				HttpListenerRequest request = context.Request;
 				byte[] body = Encoding.UTF8.GetBytes(request.HttpMethod == "POST" ? new StreamReader(request.InputStream).ReadToEnd() : Text);
 				context.Response.StatusCode = request.Url.AbsolutePath == "/404" ? 404 : 200;
-				context.Response.AddHeader("Location", "/next");
+				if (request.Url.AbsolutePath == "/302") context.Response.Redirect("/next");
 				context.Response.ContentLength64 = body.Length;
 				context.Response.OutputStream.Write(body, 0, body.Length);
 				context.Response.Close();
@@ -62,7 +63,7 @@ public class HelperTests : IClassFixture<LocalServer>
 	}
 
 	[Fact]
-	public void DownloadDialogSavesTheWholeFileRunsTheCallbackAndCloses()
+	public void DownloadDialogSavesTheWholeFileRunsTheCallbackAndClosesOrShowsAFailureWithoutIt()
 	{
 		bool called = false;
 		fProgress.progressCompletedCallback = () => called = true;
@@ -71,14 +72,22 @@ public class HelperTests : IClassFixture<LocalServer>
 		Assert.True(called);
 		Assert.Equal("100%", Ui.Field<Label>(form, "lblPercent").Text);
 		Assert.Equal(LocalServer.Text, File.ReadAllText("download.txt"));
+		called = false;
+		Ui.Answer(DialogResult.OK);
+		using var failed = new fProgress { downloadUrl = url + "404", fileName = Path.GetFullPath("download.txt") };
+		failed.ShowDialog();
+		Assert.False(called);
 	}
 
 	[Fact]
-	public void ClockRaisesNewDayOnItsFirstTick()
+	public void ClockRaisesNewDayOnceWhenTheDayHasChanged()
 	{
-		using var raised = new ManualResetEventSlim();
-		new Clock(50).NewDay += (sender, e) => raised.Set();
-		Assert.True(raised.Wait(5000));
+		int raised = 0;
+		var clock = new Clock(50);
+		clock.GetType().GetField("_yesturday", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(clock, DateTime.Now.AddDays(-1));
+		clock.NewDay += (sender, e) => Interlocked.Increment(ref raised);
+		Thread.Sleep(1000);
+		Assert.Equal(1, raised);
 	}
 
 	[Fact]
@@ -96,7 +105,8 @@ public class HelperTests : IClassFixture<LocalServer>
 	{
 		var client = new HttpClient();
 		Assert.Equal(LocalServer.Text, httpClientMethods.Get(client, url).Result);
-		Assert.Equal("/next", httpClientMethods.GetReturnLocation(client, url).Result);
+		Assert.Equal("/next", httpClientMethods.GetReturnLocation(new HttpClient(new HttpClientHandler { AllowAutoRedirect = false }), url + "302").Result);
+		Assert.Equal(url + "next", httpClientMethods.GetReturnLocation(client, url + "302").Result);
 		Assert.Equal("a=1&b=x+y", httpClientMethods.Post(client, url, new Dictionary<string, string> { ["a"] = "1", ["b"] = "x y" }).Result);
 		Assert.IsType<HttpRequestException>(Assert.Throws<AggregateException>(() => httpClientMethods.Get(client, url + "404").Result).InnerException);
 	}

@@ -103,8 +103,12 @@ namespace Auto_Golike.Forms
         {
             BeginInvoke((MethodInvoker)(() =>
             {
-                SetTitle(titleDownloaded);
-                progressCompletedCallback();
+                if (e.Error != null) MsgBoxHelper.Show(e.Error.Message, MsgBoxType.error);
+                else if (!e.Cancelled)
+                {
+                    SetTitle(titleDownloaded);
+                    progressCompletedCallback();
+                }
                 Close();
             }));
         }
