@@ -89,7 +89,7 @@ namespace Auto_Golike.Forms
             this.btnLogin.Location = new Point(16, 120);
             this.btnLogin.Size = new Size(264, 30);
             this.btnLogin.Text = "Đăng nhập";
-            this.btnLogin.Click += (sender, e) => new Thread(ev) { IsBackground = true }.Start();
+            this.btnLogin.Click += (sender, e) => new Thread(LoginThread) { IsBackground = true }.Start();
             this.progressAuthen.Location = new Point(16, 120);
             this.progressAuthen.Size = new Size(264, 30);
             this.progressAuthen.Style = ProgressBarStyle.Marquee;
@@ -179,7 +179,7 @@ namespace Auto_Golike.Forms
             }
         }
 
-        private void ev()
+        private void LoginThread()
         {
             HandleLogin();
         }
