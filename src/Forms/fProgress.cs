@@ -86,11 +86,11 @@ namespace Auto_Golike.Forms
                 try
                 {
                     // Calculate percent
-                    double bytesIn = double.Parse(e.BytesReceived.ToString());
-                    double totalBytes = double.Parse(e.TotalBytesToReceive.ToString());
+                    double bytesIn = e.BytesReceived;
+                    double totalBytes = e.TotalBytesToReceive;
                     double percentage = bytesIn / totalBytes * 100;
-                    int progress = int.Parse(Math.Truncate(percentage).ToString());
-                    lblPercent.Text = progress.ToString() + "%";
+                    int progress = Convert.ToInt32(Math.Truncate(percentage));
+                    lblPercent.Text = progress + "%";
                     progressBar.Value = progress;
                 }
                 catch (Exception)
