@@ -254,7 +254,7 @@ namespace Auto_Golike.Forms
             var str = "";
             try
             {
-                str = (row.Cells[column].Value).ToString();
+                str = row.Cells[column].Value.ToString();
             }
             catch (Exception)
             {
@@ -279,7 +279,7 @@ namespace Auto_Golike.Forms
             {
                 lbTotal.Text = "Total: " + jobs.Count;
                 lbDone.Text = "Done: " + doneJobCount;
-                lbError.Text = "Error: " + ((jobs.Count) - doneJobCount);
+                lbError.Text = "Error: " + (jobs.Count - doneJobCount);
             });
         }
 
@@ -319,7 +319,7 @@ namespace Auto_Golike.Forms
             if (txbNote.Text != GetCellAccount("note")) changeValues.Add("note", txbNote.Text);
             var message = "";
             foreach (string key in changeValues.Keys) message += "[" + CultureInfo.CurrentCulture.TextInfo.ToTitleCase(key.Replace("_", " ").Trim().ToLower()) + "] ";
-            if (MsgBoxHelper.Show($"Dữ liệu {message}" + "sẽ thay đổi!\nBạn có chắc chắn muốn cập nhật?", MsgBoxType.question) == DialogResult.Yes)
+            if (MsgBoxHelper.Show($"Dữ liệu {message}sẽ thay đổi!\nBạn có chắc chắn muốn cập nhật?", MsgBoxType.question) == DialogResult.Yes)
             {
                 foreach (KeyValuePair<string, string> entry in changeValues)
                 {
